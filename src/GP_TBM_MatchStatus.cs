@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Explicit 0 to 4; default(GP_TBM_MatchStatus) is MATCH_STATUS_AUTO_MATCHING.
+/// </summary>
+public enum GP_TBM_MatchStatus : int 
+{
+	MATCH_STATUS_AUTO_MATCHING = 0,
+	MATCH_STATUS_ACTIVE = 1,
+	MATCH_STATUS_COMPLETE = 2,
+	MATCH_STATUS_EXPIRED = 3,
+	MATCH_STATUS_CANCELED = 4
+}

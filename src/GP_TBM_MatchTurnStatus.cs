@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Zero, the default value, is MATCH_TURN_STATUS_INVITED; values stay fixed on reorder.
+/// </summary>
+public enum GP_TBM_MatchTurnStatus : int 
+{
+	MATCH_TURN_STATUS_INVITED = 0,
+	MATCH_TURN_STATUS_MY_TURN = 1,
+	MATCH_TURN_STATUS_THEIR_TURN = 2,
+	MATCH_TURN_STATUS_COMPLETE = 3
+}
