@@ -10,6 +10,13 @@ public class ColorMap : MonoBehaviour {
     public Color[] selectedBgColor2;
     public Color selectedSpriteColor1;
     public Color selectedSpriteColor2;
+    // Palette slots that BackgroundDrawer colours by: lighter and darker floor stripes, floor and
+    // horizon, sky buildings, sky segments.
+    public int CNTcolor0 = 0;
+    public int CNTcolor1 = 1;
+    public int CNTcolor2 = 2;
+    public int CNTcolor3 = 3;
+    public int CNTcolor4 = 4;
 	public Color2DArray[] colorArray = new Color2DArray[7]; 
 
 	/// <summary>

@@ -95,9 +95,9 @@ public class EndlessMenu : MonoBehaviour
 				gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].levelList[i].levelBPM = beatSync.songList[gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].songNumber].bpm;
 		}
 
-			if(endlessType == EndlessType.ETERNAL)
+			if(endlessType == EndlessType.ENDLESS)
 			{
-				// ETERNAL gives the player four beats before play begins, more than the other
+				// ENDLESS gives the player four beats before play begins, more than the other
 				// modes.
 				gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].levelList[gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].startingLevel].resetTime = (60f / beatSync.songList[gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].songNumber].bpm * 2f);
 				gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].levelList[gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].startingLevel].patternTimeMultiplier = (60f / beatSync.songList[gameGrid.modeList[gameGrid.gameOptions.gameMode].stageList[gameGrid.currentStage].songNumber].bpm * 2f);

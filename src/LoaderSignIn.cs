@@ -107,7 +107,7 @@ public class LoaderSignIn : MonoBehaviour
 
  {
 
-  if(loaderPhase == LoaderPhase.INITIALIZE)
+  if(loaderPhase == LoaderPhase.NOTACTIVE)
 
   {
 

@@ -62,7 +62,7 @@ public class WarningEngine : MonoBehaviour {
 			}
 			waitTime = wrongInputMessageTime;
 		}
-		else if (warningType == WarningType.WRONG_INPUT_MAINSCREEN)
+		else if (warningType == WarningType.WRONG_INPUT_STAGESELECT)
 		{
 			gameGrid.sfxEngine.PlaySFX(SFX.BadChoice);
 			if (modeIn == 1)

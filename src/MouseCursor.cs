@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MouseCursor : MonoBehaviour
+{
+	public void SetMouseVisibility(bool visible)
+	{
+		Screen.showCursor = visible;
+	}
+}
