@@ -10,5 +10,7 @@ public abstract class HostReset
 	{
 		Host.Reset();
 		Debug.output = null;
+		GooglePlayConnection.state = GPConnectionState.STATE_UNCONFIGURED;
+		GooglePlayConnection.unreachable = false;
 	}
 }
