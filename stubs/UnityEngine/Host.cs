@@ -479,6 +479,17 @@ namespace UnityEngine
 				}
 				return copy;
 			}
+			// A clone keeps its own dictionary (an Animator's parameters), not the original's.
+			IDictionary dictionary = value as IDictionary;
+			if (dictionary != null && value.GetType().IsGenericType)
+			{
+				IDictionary copy = (IDictionary)Activator.CreateInstance(value.GetType());
+				foreach (DictionaryEntry entry in dictionary)
+				{
+					copy[entry.Key] = CopyValue(entry.Value, map);
+				}
+				return copy;
+			}
 			return value;
 		}
 	}
