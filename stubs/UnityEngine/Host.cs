@@ -436,7 +436,6 @@ namespace UnityEngine
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			}
-			to.name = from.name;
 			Behaviour b = from as Behaviour;
 			if (b != null)
 			{

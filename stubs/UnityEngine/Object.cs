@@ -9,8 +9,30 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
 		internal bool destroyed;
+
+		// A component's name is its GameObject's.
+		public string name
+		{
+			get
+			{
+				Component c = this as Component;
+				return c != null && c.owner != null ? c.owner.name : objectName;
+			}
+			set
+			{
+				Component c = this as Component;
+				if (c != null && c.owner != null)
+				{
+					c.owner.name = value;
+				}
+				else
+				{
+					objectName = value;
+				}
+			}
+		}
 
 		// Like Unity's: a destroyed object compares equal to null.
 		public static bool operator ==(Object a, Object b)
@@ -62,7 +84,6 @@ namespace UnityEngine
 			this.name = name;
 			Transform t = new Transform();
 			t.gameObject = this;
-			t.name = name;
 			components.Add(t);
 			Host.Register(this);
 		}
@@ -104,7 +125,6 @@ namespace UnityEngine
 		{
 			T c = new T();
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			Host.ComponentAdded(c);
 			return c;
