@@ -42,6 +42,7 @@ public class MainMenu : MonoBehaviour
 
 	public void StartScoreboard(bool getOnline, bool daily)
 	{
-		throw new System.NotImplementedException("issue 6: StartScoreboard");
+		ShowScreen(MainMenuState.SCOREBOARD);
+		leaderboard.StartLeaderboard(getOnline, daily);
 	}
 }
