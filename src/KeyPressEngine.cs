@@ -11,7 +11,10 @@ public class KeyPressEngine : MonoBehaviour
     public GameObject onScreenKeyboard;
     static readonly string[] buttonNames = { "Confirm", "Cancel", "Start", "Esc", "Select" };
     static readonly string[] directionNames = { "Up", "Down", "Left", "Right" };
+    // The frame of each direction's latest virtual press, and of the one before it, so a press is
+    // still reported in the frame after it even when that frame makes another.
     int[] virtualPressFrame = { -2, -2, -2, -2 };
+    int[] earlierPressFrame = { -2, -2, -2, -2 };
 
     void Awake()
     {
@@ -33,12 +36,18 @@ public class KeyPressEngine : MonoBehaviour
 
     public bool GetDirectionPress(KeyDirection direction)
     {
-        return Input.GetButtonDown(directionNames[(int)direction]) || virtualPressFrame[(int)direction] == Time.frameCount - 1;
+        int d = (int)direction;
+        return Input.GetButtonDown(directionNames[d]) || virtualPressFrame[d] == Time.frameCount - 1 || earlierPressFrame[d] == Time.frameCount - 1;
     }
 
     public void VirtualDirectionPress(KeyDirection direction)
     {
-        virtualPressFrame[(int)direction] = Time.frameCount;
+        int d = (int)direction;
+        if (virtualPressFrame[d] != Time.frameCount)
+        {
+            earlierPressFrame[d] = virtualPressFrame[d];
+            virtualPressFrame[d] = Time.frameCount;
+        }
     }
 
     public void EscPressFunction()
