@@ -13,6 +13,7 @@ public class GrowInShrinkOut : MonoBehaviour {
 	Vector3 fullScale;
 	float startY;
 	Coroutine scaling;
+	Coroutine sliding;
 
 	void Awake(){
 		fullScale = transform.localScale;
@@ -21,17 +22,25 @@ public class GrowInShrinkOut : MonoBehaviour {
 
 	public void GrowIn(){
 		gameObject.SetActive(true);
-		StopCoroutine(scaling);
+		Stop(scaling);
+		Stop(sliding);
 		scaling = StartCoroutine(Grow());
 	}
 
 	public void ShrinkOut(){
-		StopCoroutine(scaling);
+		Stop(scaling);
 		scaling = StartCoroutine(Shrink());
 	}
 
 	public void SlideDown(){
-		StartCoroutine(Slide());
+		Stop(sliding);
+		sliding = StartCoroutine(Slide());
+	}
+
+	void Stop(Coroutine routine){
+		if (routine != null){
+			StopCoroutine(routine);
+		}
 	}
 
 	public void ResetYPosition(){
@@ -61,7 +70,7 @@ public class GrowInShrinkOut : MonoBehaviour {
 		gameObject.SetActive(false);
 	}
 
-	// Moves down while the shrink runs; hiding the object ends it.
+	// Moves down while the shrink runs; hiding the object or growing it back in ends it.
 	IEnumerator Slide(){
 		while(true){
 			transform.Translate(0f, -slideRate * Time.deltaTime, 0f);

@@ -184,19 +184,36 @@ namespace UnityEngine
 			set { ownMaterial = value; }
 		}
 
-		// The mesh's vertices in the world where there is a mesh, else a unit square scaled by the transform.
+		// The mesh's vertices in the world where there is a mesh, a text mesh's box (anchored at its upper
+		// left, one unit per character across and per line down), else a unit square scaled by the transform.
 		public Bounds bounds
 		{
 			get
 			{
 				MeshFilter filter = GetComponent<MeshFilter>();
-				if (filter == null || filter.mesh.vertices.Length == 0)
+				TextMesh textMesh = GetComponent<TextMesh>();
+				Vector3[] points;
+				if (textMesh != null)
+				{
+					string[] lines = textMesh.text.Split('\n');
+					int longest = 0;
+					foreach (string line in lines)
+					{
+						longest = Mathf.Max(longest, line.Length);
+					}
+					points = new Vector3[] { new Vector3(0f, -lines.Length, 0f), new Vector3(longest, 0f, 0f) };
+				}
+				else if (filter == null || filter.mesh.vertices.Length == 0)
 				{
 					return new Bounds(transform.position, transform.lossyScale);
 				}
-				Vector3 min = transform.TransformPoint(filter.mesh.vertices[0]);
+				else
+				{
+					points = filter.mesh.vertices;
+				}
+				Vector3 min = transform.TransformPoint(points[0]);
 				Vector3 max = min;
-				foreach (Vector3 v in filter.mesh.vertices)
+				foreach (Vector3 v in points)
 				{
 					Vector3 w = transform.TransformPoint(v);
 					min = new Vector3(Mathf.Min(min.x, w.x), Mathf.Min(min.y, w.y), Mathf.Min(min.z, w.z));
