@@ -376,7 +376,7 @@ namespace UnityEngine
 
 		// Instantiate: clones a GameObject with its children and components; fields are copied and
 		// references into the cloned tree point at the clones.
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original)
 		{
 			Component asComponent = original as Component;
 			GameObject source = asComponent != null ? asComponent.gameObject : (GameObject)original;
@@ -386,7 +386,6 @@ namespace UnityEngine
 			{
 				GameObject copy = new GameObject(s == source ? s.name + "(Clone)" : s.name);
 				copy.tag = s.tag;
-				copy.layer = s.layer;
 				copy.active = s.active;
 				map[s] = copy;
 				map[s.transform] = copy.transform;
@@ -414,11 +413,6 @@ namespace UnityEngine
 				}
 			}
 			GameObject root = (GameObject)map[source];
-			if (position.HasValue)
-			{
-				root.transform.position = position.Value;
-				root.transform.rotation = rotation.Value;
-			}
 			if (root.activeInHierarchy)
 			{
 				root.active = false;

@@ -53,12 +53,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return Host.Clone(original, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Host.Clone(original, position, rotation);
+			return Host.Clone(original);
 		}
 
 		public static void Destroy(Object obj)
@@ -73,7 +68,6 @@ namespace UnityEngine
 		internal bool active = true;
 		internal bool inScene;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object")
 		{

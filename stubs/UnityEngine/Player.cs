@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static float time;
 		public static float deltaTime;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup;
 		public static int frameCount;
 
 		internal static void Advance(float seconds)
@@ -19,7 +18,6 @@ namespace UnityEngine
 			frameCount++;
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += seconds;
 		}
 
 		internal static void Reset()
@@ -27,7 +25,6 @@ namespace UnityEngine
 			time = 0f;
 			deltaTime = 0f;
 			timeScale = 1f;
-			realtimeSinceStartup = 0f;
 			frameCount = 0;
 			AudioSettings.dspTime = 0.0;
 		}
@@ -46,13 +43,11 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 
 		public Touch(Vector2 position, TouchPhase phase)
 		{
 			this.position = position;
 			this.phase = phase;
-			fingerId = 0;
 		}
 	}
 
@@ -204,11 +199,6 @@ namespace UnityEngine
 		public static void Log(object message)
 		{
 			Write(message, LogType.Log);
-		}
-
-		public static void LogWarning(object message)
-		{
-			Write(message, LogType.Warning);
 		}
 
 		public static void LogError(object message)

@@ -27,7 +27,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 	}
 
 	public class BoxCollider : Collider
@@ -45,7 +44,7 @@ namespace UnityEngine
 			float nearest = float.MaxValue;
 			foreach (BoxCollider box in Host.Components<BoxCollider>())
 			{
-				if (!box.enabled || !box.gameObject.activeInHierarchy)
+				if (!box.gameObject.activeInHierarchy)
 				{
 					continue;
 				}
@@ -95,10 +94,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float depth;
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
-		public Color backgroundColor;
 
 		// The enabled camera tagged MainCamera.
 		public static Camera main
@@ -136,8 +133,6 @@ namespace UnityEngine
 	public class Material
 	{
 		public Color color = Color.white;
-		public string name = "";
-		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
 		public Material()
 		{
@@ -146,29 +141,20 @@ namespace UnityEngine
 		public Material(Material source)
 		{
 			color = source.color;
-			name = source.name;
-			colors = new Dictionary<string, Color>(source.colors);
 		}
 
+		// Only the main colour, _Color, is kept.
 		public void SetColor(string propertyName, Color value)
 		{
 			if (propertyName == "_Color")
 			{
 				color = value;
 			}
-			colors[propertyName] = value;
-		}
-
-		public Color GetColor(string propertyName)
-		{
-			return propertyName == "_Color" ? color : colors[propertyName];
 		}
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
-		public int sortingOrder;
 		Material ownMaterial;
 
 		public Material material
@@ -280,7 +266,6 @@ namespace UnityEngine
 	// by the host with SendMessage.
 	public class Animator : Behaviour
 	{
-		public float speed = 1f;
 		public string currentState = "";
 		public Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public List<string> triggers = new List<string>();
@@ -293,21 +278,6 @@ namespace UnityEngine
 		public void ResetTrigger(string name)
 		{
 			triggers.Remove(name);
-		}
-
-		public void SetBool(string name, bool value)
-		{
-			parameters[name] = value;
-		}
-
-		public bool GetBool(string name)
-		{
-			return parameters.ContainsKey(name) && (bool)parameters[name];
-		}
-
-		public void SetFloat(string name, float value)
-		{
-			parameters[name] = value;
 		}
 
 		public void SetInteger(string name, int value)
