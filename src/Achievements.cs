@@ -1,14 +1,12 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Each playable difficulty has an achievement of its name, reported to Google Play once, while
-/// signed in.
+/// Each playable difficulty has an achievement of its name, reported to Google Play while signed in;
+/// the service records each once.
 /// </summary>
 public class Achievements : MonoBehaviour
 {
 	public static Achievements instance;
-	List<Difficulty> reported = new List<Difficulty>();
 
 	void Awake()
 	{
@@ -17,10 +15,9 @@ public class Achievements : MonoBehaviour
 
 	public void UnlockAchievement(Difficulty difficulty)
 	{
-		if (Social.instance.GetConnectionState() == SocialConnectionState.CONNECTED && !reported.Contains(difficulty))
+		if (Social.instance.GetConnectionState() == SocialConnectionState.CONNECTED)
 		{
 			GooglePlayManager.UnlockAchievement(difficulty.ToString());
-			reported.Add(difficulty);
 		}
 	}
 }

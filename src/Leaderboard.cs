@@ -106,7 +106,7 @@ public class Leaderboard : MonoBehaviour
 			titleText.text = board.difficulty + " BEST TIME";
 			saveData.ClearDailyTimeScores();
 			TimeScoreSavedData times = daily ? saveData.timeScoreSavedDataDaily : saveData.timeScoreSavedData;
-			localRecordText.text = LeaderboardOnline.TimeText(times.modeTimeScores[mode].bestTime[d]);
+			localRecordText.text = LeaderboardOnline.TimeText((float)times.modeTimeScores[mode].bestTime[d]);
 		}
 		if (daily)
 		{

@@ -53,7 +53,7 @@ public class LeaderboardOnline : MonoBehaviour
 			string value = Uri.UnescapeDataString(fields[3]);
 			if (isTime)
 			{
-				value = TimeText(double.Parse(value, CultureInfo.InvariantCulture));
+				value = TimeText(float.Parse(value, CultureInfo.InvariantCulture));
 			}
 			else
 			{
@@ -126,10 +126,10 @@ public class LeaderboardOnline : MonoBehaviour
 	/// <summary>
 	/// Seconds as the end screen shows them: 84.237 gives "84:23".
 	/// </summary>
-	public static string TimeText(double seconds)
+	public static string TimeText(float seconds)
 	{
-		double whole = Math.Floor(seconds);
-		return whole.ToString() + ":" + Math.Floor((seconds - whole) * 100).ToString("00");
+		float whole = Mathf.Floor(seconds);
+		return whole.ToString() + ":" + Mathf.Floor((seconds - whole) * 100).ToString("00");
 	}
 
 	// The answer, or null when the server can't be reached or refuses.

@@ -165,24 +165,24 @@ public class RecordsTests : HostReset, IDisposable
 		GooglePlayConnection.state = GPConnectionState.STATE_CONNECTED;
 		BeatRingVisualizer rings;
 		GameGrid grid = EndGameScene(out rings);
-		PlayTo(grid, rings, 123456, 84.5f);
+		PlayTo(grid, rings, 123456, 10.1f);
 
 		EndScoreDisplay end = grid.endScoreDisplay;
 		Assert.Equal("000000123456", end.machLevelText.text);
 		Assert.Equal("NEW RECORD", end.newHighScoreText.text);
-		Assert.Equal("84:50 SECONDS", end.bestTimeText.text);
+		Assert.Equal("10:10 SECONDS", end.bestTimeText.text);
 		Assert.Equal("NEW RECORD", end.newBestTimeText.text);
 		Assert.True(RecordsScene.Playing(grid, SFX.HighScore));
 		Assert.True(end.gameOverPrompt.activeSelf);
 		Assert.Equal(new[] { "BEGINNER" }, GooglePlayManager.unlockedAchievements);
 		LeaderboardOnline.instance.GetScores(LeaderboardPlatforms.Android, GameModes.ORIGINAL, Difficulty.BEGINNER, true, "", true, 0, 5);
-		Assert.Equal(new[] { "1. Player 84:50" }, LeaderboardOnline.instance.scoreRows);
+		Assert.Equal(new[] { "1. Player 10:10" }, LeaderboardOnline.instance.scoreRows);
 
 		Host.Reset();
 		RecordsScene.Grid(folder, server.url);
 		Assert.Equal(123456UL, SaveData.instance.scoreSavedData.modeScores[0].bestScore[beginner]);
 		Assert.Equal("LEVEL 3", SaveData.instance.scoreSavedDataDaily.modeScores[0].levelReached[beginner]);
-		Assert.Equal(84.5, SaveData.instance.timeScoreSavedDataDaily.modeTimeScores[0].bestTime[beginner]);
+		Assert.Equal(10.1f, SaveData.instance.timeScoreSavedDataDaily.modeTimeScores[0].bestTime[beginner]);
 	}
 
 	[Fact]

@@ -19,8 +19,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -55,8 +53,6 @@ namespace UnityEngine
 				{
 					nearest = distance;
 					hitInfo.collider = box;
-					hitInfo.distance = distance;
-					hitInfo.point = ray.origin + ray.direction * distance;
 				}
 			}
 			return hitInfo.collider != null;
