@@ -516,6 +516,9 @@ public class BackgroundDrawer : MonoBehaviour {
 
 		}
 
+		// The last frame falls short of the end time, so the end scale is set once the loop ends.
+		skyBuildingTilePool.transform.localScale = modifiedSkyEndScale;
+
 	}
 
 	private void SkyNormalize ( )

@@ -216,14 +216,14 @@ public class BeatSync : MonoBehaviour {
             // Redundant check to make sure I don't accidentally play the song with random start
             if (chosenStartPos == 0 && songList[songNum].hasIntro && !skipIntroIn)
             {
-                ScheduledUnmute(audioSourceIntro);
+                StartCoroutine(ScheduledUnmute(audioSourceIntro));
                 audioSourceIntro.PlayScheduled(AudioSettings.dspTime + scheduledPlayStartDelay);
                 // Intro end and body start share one dspTime. With a 30 s intro and overlapTime
                 // 0.2, the body starts 29.9 s after the intro and plays from 0.1 s into its clip.
                 audioSourceIntro.SetScheduledEndTime(AudioSettings.dspTime + scheduledPlayStartDelay + audioSourceIntro.clip.length - songList[songNum].overlapTime / 2.0F);
                 bodyScheduledDSPTime = AudioSettings.dspTime + scheduledPlayStartDelay + audioSourceIntro.clip.length - songList[songNum].overlapTime / 2.0F;
 
-                ScheduledUnmute(audioSourceBody);
+                StartCoroutine(ScheduledUnmute(audioSourceBody));
                 // For some reason I have to schedute both the body and intro here even though the body's scheduled end time is the same as
                 // the intro's start time??? Really weird.
                 audioSourceBody.PlayScheduled(bodyScheduledDSPTime);
@@ -233,7 +233,7 @@ public class BeatSync : MonoBehaviour {
             else
             {
                 bodyScheduledDSPTime = AudioSettings.dspTime + scheduledPlayStartDelay;
-                ScheduledUnmute(audioSourceBody);
+                StartCoroutine(ScheduledUnmute(audioSourceBody));
                 audioSourceBody.PlayScheduled(bodyScheduledDSPTime);
 
                 if (chosenStartPos > 0)

@@ -69,7 +69,7 @@ public class Builder : MonoBehaviour {
         }
 
 
-        FileStream fileStream = new FileStream(filename, FileMode.Open);
+        using FileStream fileStream = new FileStream(filename, FileMode.Open);
         XmlSerializer mySerializer = new XmlSerializer(typeof(T));
         T fileExtracted = (T)mySerializer.Deserialize(fileStream);
         fileStream.Close();

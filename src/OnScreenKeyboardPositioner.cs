@@ -31,13 +31,13 @@ public class OnScreenKeyboardPositioner : MonoBehaviour
     	
     void Update()
     {
-        // On the enabling frame the size phase runs instead, so a touch or confirm that opened
-        // this screen is not read as a drag.
+        // On the enabling frame neither phase runs, so a touch or confirm that opened this screen
+        // is not read as a drag or as accepting the size.
         if (positionPhase && !startFrame)
         {
             PositionPhase();
         }
-        else
+        else if (!startFrame)
         {
             SizePhase();
         }

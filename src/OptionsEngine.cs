@@ -51,9 +51,9 @@ public class OptionsEngine : MonoBehaviour
 
     void KeyCheck()
     {
-        // While positioning the keyboard, confirm belongs to OnScreenKeyboardPositioner, so the
-        // menu ignores keys.
-        if (currentSuboption != OptionSuboption.VIRTUALPOS)
+        // While positioning the keyboard, confirm belongs to OnScreenKeyboardPositioner, and while
+        // resetting the reload is under way, so the menu ignores keys.
+        if (currentSuboption != OptionSuboption.VIRTUALPOS && currentSuboption != OptionSuboption.RESETTING)
         {
             if (keyPressEngine.GetButtonPress(KeyButton.CONFIRM) ||
                 keyPressEngine.GetButtonPress(KeyButton.START))

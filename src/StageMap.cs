@@ -22,8 +22,8 @@ public class StageMap : MonoBehaviour
 
 	void Awake()
 	{
-		// Nodes are built once, from the game mode active at Awake; a later mode change does not
-		// rebuild them.
+		// Nodes are built from the game mode active at Awake; OnEnable rebuilds them for a mode
+		// with another stage count.
 		BuildStageMap();
 	}
 	
@@ -33,10 +33,15 @@ public class StageMap : MonoBehaviour
 		// spot; e.g. stage 3 with spacing 2 gives x = -6.
 		stageMapNodeContainer.transform.localPosition = new Vector3(mainMenu.gameGrid.currentStage * -xDistBetweenNodes, 0f, 0f);
 		
+		if(stageMapNodeList.Count != mainMenu.gameGrid.modeList[mainMenu.gameGrid.gameOptions.gameMode].stageList.Count)
+			BuildStageMap();
+		
 		UpdateMapStatus();
 	}
 	void BuildStageMap ()
 	{
+		foreach(StageMapNode node in stageMapNodeList)
+			Destroy(node.gameObject);
 		stageMapNodeList.Clear();
 		
 		//for each stage

@@ -62,6 +62,12 @@ public class TutorialEngine : MonoBehaviour {
 	
 		while(size > 0f)
 		{
+			// ShowTutorial clears the flag of a panel shown again, which ends its shrink here.
+			if (shrinkList[shrinkNum] == false)
+			{
+				yield break;
+			}
+
 			tutorialSize = new Vector3(1f, size, 1f);
 			tutorialList[shrinkNum].transform.localScale = tutorialSize;
 

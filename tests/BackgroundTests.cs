@@ -160,7 +160,7 @@ public class BackgroundTests : HostReset
 		mover.positionRateX = mover.positionRateY = 1f;
 		grid.targetX = 7;
 		Host.Frames(30, F);
-		// With no song the tempo is held at 60 bpm: the sky grows for half a beat and stops just short.
+		// With no song the tempo is held at 60 bpm: the sky is in the last frame of its half-beat grow.
 		Assert.InRange(d.skyBuildingTilePool.transform.localScale.y, 0.95f, 1f);
 		Assert.Equal(new Vector3(2, -0.75f, 0), mover.positionTarget);
 		Assert.Equal(new Vector3(0.5f, -0.5f, 0), mover.backgroundGroup1.transform.localPosition);

@@ -69,6 +69,11 @@ public class InputTests : HostReset
 		Host.Frames(30, 0.02f);
 		Assert.False(t.tutorialList[1].activeSelf);
 		Assert.Equal(1f, t.tutorialList[2].transform.localScale.y);
+		// Shown again while open, the panel stretches in again and stays.
+		t.ShowTutorial(2);
+		Host.Frames(30, 0.02f);
+		Assert.True(t.tutorialList[2].activeSelf);
+		Assert.Equal(1f, t.tutorialList[2].transform.localScale.y);
 		MainScene.Press("Confirm");
 		Assert.Equal(GameState.MainMenu, s.grid.gameState);
 		Assert.True(s.grid.mainMenu.menuScreens[(int)MainMenuState.TITLESCREEN].activeSelf);

@@ -269,5 +269,22 @@ public class MenuTests : HostReset
 		Input.SetTouches(new Touch(new Vector2(640f, 360f), TouchPhase.Began));
 		Host.Frame(0.02f);
 		Assert.Equal(new List<string> { "ButtonPressed" }, button.GetComponent<Animator>().triggers);
+
+		// Shown again in a mode with more stages, the map builds that mode's nodes.
+		Mode more = new Mode();
+		for (int i = 0; i < 5; i++)
+		{
+			more.stageList.Add(new Stage { unlocked = true });
+		}
+		grid.modeList.Add(more);
+		StageMapNode oldNode = map.stageMapNodeList[0];
+		grid.gameOptions.gameMode = 1;
+		grid.currentStage = 0;
+		mapObject.SetActive(false);
+		mapObject.SetActive(true);
+		Host.Frame(0.02f);
+		Assert.Equal(5, map.stageMapNodeList.Count);
+		Assert.Equal(new List<string> { "Enter" }, map.stageMapNodeList[4].beatCounterRing1.triggers);
+		Assert.True(oldNode == null);
 	}
 }

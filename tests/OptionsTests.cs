@@ -307,6 +307,11 @@ public class OptionsTests : HostReset
 		MainScene.Tap(new Vector3(2f, -4f, 0f));
 		Assert.Equal(OptionSuboption.SETTINGS, s.options.currentSuboption);
 		Assert.False(s.keyboard.activeSelf);
+		// Opened by confirm on the still-selected row, the positioner stays open.
+		MainScene.Press("Confirm");
+		Host.Frame(0.02f);
+		Assert.Equal(OptionSuboption.VIRTUALPOS, s.options.currentSuboption);
+		MainScene.Press("Esc");
 
 		// Graphics: the background goes off and the incoming camera's side is drawn without it.
 		MainScene.Press("Esc", "Down", "Confirm", "Down", "Confirm");
